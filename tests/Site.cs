@@ -70,7 +70,7 @@ public sealed class Site : IDisposable
 
 	public void Dispose()
 	{
-		Process.Start("kill", "-TERM -" + process.Id).WaitForExit();
+		Process.Start("kill", new[] { "-TERM", "--", "-" + process.Id }).WaitForExit();
 		process.WaitForExit(10000);
 		Directory.Delete(Root, true);
 	}
