@@ -30,25 +30,27 @@ public sealed class Site : IDisposable
 		int port = ((IPEndPoint)listeners[0].LocalEndpoint).Port, fcgiPort = ((IPEndPoint)listeners[1].LocalEndpoint).Port;
 		foreach (var listener in listeners)
 			listener.Stop();
-		var start = new ProcessStartInfo("setsid", "bash " + Path.Combine(repo, "start.sh"));
+		var start = new ProcessStartInfo("setsid", new[] { "bash", Path.Combine(repo, "start.sh") });
 		start.Environment["SITE"] = Root;
 		start.Environment["PORT"] = port.ToString();
 		start.Environment["FCGI_PORT"] = fcgiPort.ToString();
 		process = Process.Start(start);
 		Url = "http://127.0.0.1:" + port + "/";
 		using var client = new HttpClient();
-		for (int i = 0; ; i++)
+		for (int i = 0; i < 120; i++)
 		{
 			try
 			{
 				if (client.GetAsync(Url + "dayrep.aspx").Result.StatusCode == HttpStatusCode.OK)
-					break;
+					return;
 			}
-			catch (AggregateException) when (i < 120)
+			catch (AggregateException)
 			{
 			}
 			Thread.Sleep(500);
 		}
+		Dispose();
+		throw new TimeoutException("start.sh did not serve " + Url);
 	}
 
 	static void Copy(string from, string to)
