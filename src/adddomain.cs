@@ -61,9 +61,15 @@ namespace sitemessage.dns
 			cmd.Parameters["domainname"].Value = usern+yz;
 			cmd.Parameters["username"].Value = usern;
 			cmd.Parameters["password"].Value=passw;
-			cmd.ExecuteNonQuery();
-			myConnection.Close();
-			myConnection.Dispose();
+			try
+			{
+				cmd.ExecuteNonQuery();
+			}
+			finally
+			{
+				myConnection.Close();
+				myConnection.Dispose();
+			}
 			this.message.Text="添加数据成功！";
 		}
 		

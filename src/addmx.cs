@@ -55,7 +55,9 @@ namespace sitemessage.dns
 			
 			if(mxhostname==""||this.jibie.Text.Trim()==""||mailhostadd=="")
 				return;
-			int ji=int.Parse(this.jibie.Text.Trim());
+			int ji;
+			if(!int.TryParse(this.jibie.Text.Trim(),out ji))
+				return;
 
 			OleDbConnection myConnection=new OleDbConnection(var.strconn);
 			myConnection.Open();
@@ -74,6 +76,8 @@ namespace sitemessage.dns
 			{
 				myConnection.Close();
 				myConnection.Dispose();
+				Message.Text="错误：未能添加记录";
+				return;
 			}
 			Response.Redirect("dnsresolve.aspx",true);
 		}

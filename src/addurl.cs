@@ -73,6 +73,8 @@ namespace sitemessage.dns
 			{
 				myConnection.Close();
 				myConnection.Dispose();
+				Message.Text="错误：未能添加记录";
+				return;
 			}
 			Response.Redirect("urlforwarding.aspx",true);
 		}

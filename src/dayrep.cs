@@ -81,6 +81,9 @@ namespace sitemessage.dns
 				message.Text="无此用户!"+yz;
 				return;
 			}
+			myReader.Close();
+			myConnection.Close();
+			myConnection.Dispose();
 			Response.Redirect("guanli.aspx",true);
 			
 		

@@ -41,6 +41,7 @@
 			<asp:Button CommandName="cancel" Text="取消" runat="server" />
 		</EditItemTemplate>
 	</asp:DataList>
+	<asp:Label id="Message" runat="server" EnableViewState="false" />
 </form>
 </body>
 </html>

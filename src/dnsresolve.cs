@@ -27,6 +27,7 @@ namespace sitemessage.dns
 
 
 		protected System.Web.UI.WebControls.DataList ipaddList;
+		protected System.Web.UI.WebControls.Label Message;
 
 		OleDbConnection myConnection;
 		DataSet ds;
@@ -83,6 +84,7 @@ namespace sitemessage.dns
 			catch
 			{
 				myOleDbDataAdapter.Dispose();
+				Message.Text="错误：未能读取主机IP记录";
 			}
 			
 		}
@@ -129,6 +131,7 @@ namespace sitemessage.dns
 			{
 				myConnection.Close();
 				myConnection.Dispose();
+				Message.Text="错误：未能删除记录";
 			}
 			
 			MxList.EditItemIndex=-1;
@@ -158,6 +161,7 @@ namespace sitemessage.dns
 			{
 				myConnection.Close();
 				myConnection.Dispose();
+				Message.Text="错误：未能删除记录";
 			}
 			
 			ipaddList.EditItemIndex=-1;
@@ -185,7 +189,9 @@ namespace sitemessage.dns
 			
 			if(mxhostname==""||((TextBox)e.Item.FindControl("jibie")).Text==""||mailhostadd=="")
 				return;
-			int ji=int.Parse(((TextBox)e.Item.FindControl("jibie")).Text);
+			int ji;
+			if(!int.TryParse(((TextBox)e.Item.FindControl("jibie")).Text,out ji))
+				return;
 
 			OleDbConnection myConnection=new OleDbConnection(var.strconn);
 			myConnection.Open();
@@ -205,6 +211,8 @@ namespace sitemessage.dns
 			{
 				myConnection.Close();
 				myConnection.Dispose();
+				Message.Text="错误：未能更新记录";
+				return;
 			}
 			
 			MxList.EditItemIndex=-1;
@@ -239,6 +247,8 @@ namespace sitemessage.dns
 			{
 				myConnection.Close();
 				myConnection.Dispose();
+				Message.Text="错误：未能更新记录";
+				return;
 			}
 			
 			ipaddList.EditItemIndex=-1;

@@ -50,6 +50,7 @@ namespace sitemessage.dns
 			OleDbDataAdapter da = new OleDbDataAdapter(strSQL, MyConn);
 			DataSet ds = new DataSet();
 			da.Fill(ds,"domain");
+			MyConn.Close();
 			MyDataGrid.DataSource=ds.Tables["domain"].DefaultView;
 			MyDataGrid.DataBind();
 
@@ -176,7 +177,7 @@ namespace sitemessage.dns
 			for (int i=2; i < (iColumnCount - 2); i++) 
 			{
 				strTextBox = ((TextBox)e.Item.Cells[i].Controls[0]).Text;
-				if((i<3)&&strTextBox=="")
+				if(strTextBox=="")
 				{
 					Message.InnerHtml = "错误：“域名”、“用户名”或“密码”不允许使用空值";
 					Message.Style["color"] = "red";

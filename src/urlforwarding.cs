@@ -15,6 +15,7 @@ namespace sitemessage.dns
 	public class urlforwarding : System.Web.UI.Page
 	{
 		protected System.Web.UI.WebControls.DataList MyDataList;
+		protected System.Web.UI.WebControls.Label Message;
 
 		OleDbConnection myConnection;
 		private void Page_Load(object sender, System.EventArgs e)
@@ -67,6 +68,7 @@ namespace sitemessage.dns
 			{
 				myConnection.Close();
 				myConnection.Dispose();
+				Message.Text="错误：未能删除记录";
 			}
 			
 			MyDataList.EditItemIndex=-1;
@@ -104,6 +106,8 @@ namespace sitemessage.dns
 			{
 				myConnection.Close();
 				myConnection.Dispose();
+				Message.Text="错误：未能更新记录";
+				return;
 			}
 			
 			MyDataList.EditItemIndex=-1;
