@@ -141,7 +141,7 @@ namespace sitemessage.dns
 
 		public void MyDataGrid_Page(Object sender, DataGridPageChangedEventArgs e)
 		{
-			MyConn = new OleDbConnection(@var.strconn);
+			MyConn = new OleDbConnection(var.strconn);
 			MyDataGrid.CurrentPageIndex = e.NewPageIndex;
 			BindGrid();
 		}		
