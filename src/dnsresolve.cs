@@ -224,10 +224,10 @@ namespace sitemessage.dns
 			int ids=int.Parse(((HtmlInputHidden)e.Item.FindControl("strid1")).Value);
 			if(ids.ToString()=="")
 				return;
-			string mxhostname=((TextBox)e.Item.FindControl("hostname1")).Text;
-			string mailhostadd=((TextBox)e.Item.FindControl("ipadd")).Text;
+			string iphostname=((TextBox)e.Item.FindControl("hostname1")).Text;
+			string ipaddress=((TextBox)e.Item.FindControl("ipadd")).Text;
 			
-			if(mxhostname==""||mailhostadd=="")
+			if(iphostname==""||ipaddress=="")
 				return;
 
 			OleDbConnection myConnection=new OleDbConnection(var.strconn);
@@ -235,8 +235,8 @@ namespace sitemessage.dns
 			try
 			{
 				OleDbCommand myDomainCommand=new OleDbCommand("update [hostip] set [hostname]=?, [ipadd]=? where [id]=? and [domain]=?",myConnection);
-				myDomainCommand.Parameters.Add(new OleDbParameter("hostname", mxhostname));
-				myDomainCommand.Parameters.Add(new OleDbParameter("ipadd", mailhostadd));
+				myDomainCommand.Parameters.Add(new OleDbParameter("hostname", iphostname));
+				myDomainCommand.Parameters.Add(new OleDbParameter("ipadd", ipaddress));
 				myDomainCommand.Parameters.Add(new OleDbParameter("id", ids));
 				myDomainCommand.Parameters.Add(new OleDbParameter("domain", Session["domain"].ToString()));
 				myDomainCommand.ExecuteNonQuery();
