@@ -49,11 +49,11 @@ namespace sitemessage.dns
 
 		private void Button1_Click(object sender, System.EventArgs e)
 		{
-			string mxhostname=this.hostname.Text.Trim();
-			bool ser=bool.Parse(this.isy.SelectedItem.Value);
+			string urlhostname=this.hostname.Text.Trim();
+			bool hidden=bool.Parse(this.isy.SelectedItem.Value);
 			string zaddress=this.zadd.Text.Trim();
 			
-			if(mxhostname==""||zaddress=="")
+			if(urlhostname==""||zaddress=="")
 				return;
 
 			OleDbConnection myConnection=new OleDbConnection(var.strconn);
@@ -61,9 +61,9 @@ namespace sitemessage.dns
 			try
 			{
 				OleDbCommand myDomainCommand=new OleDbCommand("insert into [urlforwarding]([hostname], [zadd] ,[isy],[domain]) values(?,?,?,?)",myConnection);
-				myDomainCommand.Parameters.Add(new OleDbParameter("hostname", mxhostname));
+				myDomainCommand.Parameters.Add(new OleDbParameter("hostname", urlhostname));
 				myDomainCommand.Parameters.Add(new OleDbParameter("zadd", zaddress));
-				myDomainCommand.Parameters.Add(new OleDbParameter("isy", ser));
+				myDomainCommand.Parameters.Add(new OleDbParameter("isy", hidden));
 				myDomainCommand.Parameters.Add(new OleDbParameter("domain", Session["domain"].ToString()));
 				myDomainCommand.ExecuteNonQuery();
 				myConnection.Close();

@@ -82,10 +82,10 @@ namespace sitemessage.dns
 			int ids=int.Parse(((HtmlInputHidden)e.Item.FindControl("strid")).Value);
 			if(ids.ToString()=="")
 				return;
-			string mxhostname=((TextBox)e.Item.FindControl("hostname")).Text;
+			string urlhostname=((TextBox)e.Item.FindControl("hostname")).Text;
 			string zaddress=((TextBox)e.Item.FindControl("zadd")).Text;
-			bool serve=bool.Parse(((RadioButtonList)e.Item.FindControl("isy")).SelectedItem.Value);
-			if(mxhostname==""||zaddress=="")
+			bool hidden=bool.Parse(((RadioButtonList)e.Item.FindControl("isy")).SelectedItem.Value);
+			if(urlhostname==""||zaddress=="")
 				return;
 
 			OleDbConnection myConnection=new OleDbConnection(var.strconn);
@@ -93,9 +93,9 @@ namespace sitemessage.dns
 			try
 			{
 				OleDbCommand myDomainCommand=new OleDbCommand("update [urlforwarding] set [hostname]=?, [zadd]=? ,[isy]=?  where [id]=? and [domain]=?",myConnection);
-				myDomainCommand.Parameters.Add(new OleDbParameter("hostname", mxhostname));
+				myDomainCommand.Parameters.Add(new OleDbParameter("hostname", urlhostname));
 				myDomainCommand.Parameters.Add(new OleDbParameter("zadd", zaddress));
-				myDomainCommand.Parameters.Add(new OleDbParameter("isy", serve));
+				myDomainCommand.Parameters.Add(new OleDbParameter("isy", hidden));
 				myDomainCommand.Parameters.Add(new OleDbParameter("id", ids));
 				myDomainCommand.Parameters.Add(new OleDbParameter("domain", Convert.ToString(Session["domain"])));
 				myDomainCommand.ExecuteNonQuery();
